@@ -120,7 +120,7 @@ namespace elvorix.ReaderEngine.Adapters
         //Gets the project repository
         private static string GetCachePath()
         {
-            string path = Settings.cache_path + Settings.username + "\\";
+            string path = Settings.cache_path + Settings.username + Path.DirectorySeparatorChar;
             if (!Directory.Exists(path))
             {
                 try

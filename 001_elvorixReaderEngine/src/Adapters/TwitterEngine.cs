@@ -5,7 +5,7 @@ namespace elvorix.ReaderEngine.Adapters
 {
     public class TwitterEngine
     {
-        private static string _UPDATE_URL = "https://twitter.com/statuses/update.xml";
+        private static string _UPDATE_URL { get { return (Utilities.Settings.twitter_server + "/statuses/update.xml"); } }
 
         public static bool PostTweet(string tweet, string username, string password)
         {
@@ -15,7 +15,7 @@ namespace elvorix.ReaderEngine.Adapters
             {
                 UTF8Encoding encoding = new UTF8Encoding();
                 var auth_data = Convert.ToBase64String(encoding.GetBytes(username + ":" + password));
-                var data = encoding.GetBytes("status=" + tweet);
+                var data = encoding.GetBytes("status=" + Uri.EscapeDataString(tweet));
 
                 WebReq.Headers.Add("Authorization", "Basic " + auth_data);
                 WebManager.bytes_transferred += WebReq.ContentLength = data.Length;
@@ -26,6 +26,9 @@ namespace elvorix.ReaderEngine.Adapters
                     {
                         stream.Write(data, 0, data.Length);
                     }
+
+                    // Throws when the tweet does not post, and so returns false.
+                    WebManager.GetResponseStreamData(WebReq);
                 }
                 catch (System.Net.WebException e)
                 {
@@ -37,9 +40,6 @@ namespace elvorix.ReaderEngine.Adapters
                     Utilities.LogManager.LogError("WebManager.GetResponseStreamData", e.Message);
                     return (false);
                 }
-
-                //This will throw an exception if the tweet does not post successfully.
-                WebManager.GetResponseStreamData(WebReq);
 
                 return (true);
             }
