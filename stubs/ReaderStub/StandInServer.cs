@@ -109,7 +109,7 @@ namespace ReaderStub
 
         private static NameValueCollection Parse(string text)
         {
-            NameValueCollection values = new NameValueCollection();
+            NameValueCollection values = new NameValueCollection(StringComparer.Ordinal);
             foreach (string pair in text.TrimStart('?').Split(new[] { '&' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 string[] parts = pair.Split(new[] { '=' }, 2);
