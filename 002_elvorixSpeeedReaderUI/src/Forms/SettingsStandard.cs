@@ -77,36 +77,34 @@ namespace elvorix.SpeeedReaderUI.Forms
 		private void menuItem_save_Click(object sender, System.EventArgs e)
 		{
 		
-			// The flags and credentials are stored into Settings before any number is parsed, so
-			// after a parse failure they are already changed in memory, although WriteSettings is
-			// not reached.
-			elvorix.ReaderEngine.Utilities.Settings.show_reading_list_at_startup = this.checkBox_show_reading_list.Checked;
-			elvorix.ReaderEngine.Utilities.Settings.auto_login = this.checkBox_auto_login.Checked;
-			elvorix.ReaderEngine.Utilities.Settings.download_read_articles = this.checkBox_hide_read_items.Checked;
-			elvorix.ReaderEngine.Utilities.Settings.enable_transitions = this.checkBox_enable_transitions.Checked;
-			elvorix.ReaderEngine.Utilities.Settings.always_open_in_browser = this.checkBox_default_browser.Checked;
-			elvorix.ReaderEngine.Utilities.Settings.twitter_username = this.textBox_twitter_username.Text;
-			elvorix.ReaderEngine.Utilities.Settings.twitter_password = this.textBox_twitter_password.Text;
-			elvorix.ReaderEngine.Utilities.Settings.download_images = this.checkBox_download_images.Checked;
-			elvorix.ReaderEngine.Utilities.Settings.use_tiny_url = this.checkBox_use_tiny_url.Checked;
-
 			try
 			{
 				// Empty or non-digit text throws FormatException, and a value above 32767, such as
 				// 40000 in the uncapped page-size box, throws OverflowException. Negative numbers
-				// pass.
-				elvorix.ReaderEngine.Utilities.Settings.page_size = Convert.ToInt16(this.textBox_page_size.Text);
-				elvorix.ReaderEngine.Utilities.Settings.download_size = Convert.ToInt16(this.textBox_download_size.Text);
+				// pass. Every number parses before any setting is stored, so a refused Save
+				// changes nothing.
+				short page_size = Convert.ToInt16(this.textBox_page_size.Text);
+				short download_size = Convert.ToInt16(this.textBox_download_size.Text);
 				// An unchecked box stores 0 whatever the interval text holds, so the next load
 				// shows refresh as off.
+				int refresh_duration = 0;
 				if (checkBox_auto_refresh.Checked)
 				{
-					elvorix.ReaderEngine.Utilities.Settings.refresh_duration = Convert.ToInt32(this.textBox_auto_update.Text);
+					refresh_duration = Convert.ToInt32(this.textBox_auto_update.Text);
 				}
-				else
-				{
-					elvorix.ReaderEngine.Utilities.Settings.refresh_duration = 0;
-				}
+
+				elvorix.ReaderEngine.Utilities.Settings.show_reading_list_at_startup = this.checkBox_show_reading_list.Checked;
+				elvorix.ReaderEngine.Utilities.Settings.auto_login = this.checkBox_auto_login.Checked;
+				elvorix.ReaderEngine.Utilities.Settings.download_read_articles = this.checkBox_hide_read_items.Checked;
+				elvorix.ReaderEngine.Utilities.Settings.enable_transitions = this.checkBox_enable_transitions.Checked;
+				elvorix.ReaderEngine.Utilities.Settings.always_open_in_browser = this.checkBox_default_browser.Checked;
+				elvorix.ReaderEngine.Utilities.Settings.twitter_username = this.textBox_twitter_username.Text;
+				elvorix.ReaderEngine.Utilities.Settings.twitter_password = this.textBox_twitter_password.Text;
+				elvorix.ReaderEngine.Utilities.Settings.download_images = this.checkBox_download_images.Checked;
+				elvorix.ReaderEngine.Utilities.Settings.use_tiny_url = this.checkBox_use_tiny_url.Checked;
+				elvorix.ReaderEngine.Utilities.Settings.page_size = page_size;
+				elvorix.ReaderEngine.Utilities.Settings.download_size = download_size;
+				elvorix.ReaderEngine.Utilities.Settings.refresh_duration = refresh_duration;
 				// This runs only when all three numbers parse; setting OK closes a modally shown
 				// form.
 				elvorix.ReaderEngine.Utilities.Settings.WriteSettings();
@@ -336,6 +334,7 @@ namespace elvorix.SpeeedReaderUI.Forms
 			this.checkBox_auto_refresh.Size = new System.Drawing.Size(116, 22);
 			this.checkBox_auto_refresh.TabIndex = 60;
 			this.checkBox_auto_refresh.Text = "Enable Auto Refresh";
+			this.checkBox_auto_refresh.CheckStateChanged += new System.EventHandler(this.checkBox_auto_refresh_CheckStateChanged);
 			// 
 			// textBox_auto_update
 			// 
