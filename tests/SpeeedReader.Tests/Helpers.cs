@@ -19,7 +19,7 @@ namespace SpeeedReaderTests
         public static void ResetSettings()
         {
             Settings.cache_path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
-            Settings.username = Settings.password = String.Empty;
+            Settings.username = Settings.password = Settings.twitter_username = Settings.twitter_password = String.Empty;
             Settings.offline_mode_enabled = Settings.auto_login = Settings.logging_enabled = false;
             Settings.caching_enabled = Settings.download_read_articles = Settings.use_tiny_url = true;
             Settings.download_size = 20;
