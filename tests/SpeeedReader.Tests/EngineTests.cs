@@ -166,7 +166,7 @@ namespace SpeeedReaderTests
             Settings.hide_read_items = true;
             Settings.WriteSettings();
 
-            string text = File.ReadAllText(Settings.application_directory + "settings.txt");
+            string text = Helpers.SettingsFile();
             Assert.DoesNotContain("p@ss=word", text);
             Assert.DoesNotContain("tweet secret", text);
 

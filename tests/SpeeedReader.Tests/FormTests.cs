@@ -30,11 +30,6 @@ namespace SpeeedReaderTests
             _server.Stop();
         }
 
-        private static string SettingsFile()
-        {
-            return File.ReadAllText(Settings.application_directory + "settings.txt");
-        }
-
         private LoginForm ShowLogin(string username, string password)
         {
             _login = new LoginForm();
@@ -74,8 +69,8 @@ namespace SpeeedReaderTests
             Ui.Click(login, "menuItem_login");
             Ui.WaitFor(() => login.DialogResult == DialogResult.Yes);
 
-            Assert.Contains("username=" + Helpers.USER, SettingsFile());
-            Assert.DoesNotContain(Helpers.PASSWORD, SettingsFile().Replace("reader_server", ""));
+            Assert.Contains("username=" + Helpers.USER, Helpers.SettingsFile());
+            Assert.DoesNotContain(Helpers.PASSWORD, Helpers.SettingsFile().Replace("reader_server", ""));
             Settings.password = "";
             Settings.ReadSettings();
             Assert.Equal(Helpers.PASSWORD, Settings.password);

@@ -26,6 +26,11 @@ namespace SpeeedReaderTests
             File.Delete(Settings.application_directory + "settings.txt");
         }
 
+        public static string SettingsFile()
+        {
+            return File.ReadAllText(Settings.application_directory + "settings.txt");
+        }
+
         // A stand-in server with the shipped data file, on a free port, that Settings points at.
         public static StandInServer StartStandIn()
         {

@@ -38,11 +38,6 @@ namespace SpeeedReaderTests
             Dialog(() => Ui.Click(_login, menu_item), drive);
         }
 
-        private static string SettingsFile()
-        {
-            return File.ReadAllText(Settings.application_directory + "settings.txt");
-        }
-
         [Fact]
         public void Appearance()
         {
@@ -68,7 +63,7 @@ namespace SpeeedReaderTests
             Assert.Equal(40, Settings.page_size);
             Assert.Equal(2, Settings.theme);
             Assert.False(Settings.show_icons);
-            Assert.Contains("page_size=40", SettingsFile());
+            Assert.Contains("page_size=40", Helpers.SettingsFile());
         }
 
         [Fact]
@@ -96,7 +91,7 @@ namespace SpeeedReaderTests
             Assert.Equal(30, Settings.refresh_duration);
             Assert.Equal(75, Settings.search_results_size);
             Assert.True(Settings.hide_read_items);
-            Assert.Contains("refresh_duration=30", SettingsFile());
+            Assert.Contains("refresh_duration=30", Helpers.SettingsFile());
         }
 
         [Fact]
@@ -124,7 +119,7 @@ namespace SpeeedReaderTests
             Assert.Equal(100, Settings.download_size);
             Assert.False(Settings.download_images);
             Assert.True(Settings.data_while_roaming_enabled);
-            Assert.Contains("download_size=100", SettingsFile());
+            Assert.Contains("download_size=100", Helpers.SettingsFile());
         }
 
         [Fact]
@@ -149,8 +144,8 @@ namespace SpeeedReaderTests
             Assert.Equal("speeed", Settings.twitter_username);
             Assert.Equal("tweet secret", Settings.twitter_password);
             Assert.False(Settings.use_tiny_url);
-            Assert.Contains("twitter_username=speeed", SettingsFile());
-            Assert.DoesNotContain("tweet secret", SettingsFile());
+            Assert.Contains("twitter_username=speeed", Helpers.SettingsFile());
+            Assert.DoesNotContain("tweet secret", Helpers.SettingsFile());
         }
 
         [Fact]
@@ -203,7 +198,7 @@ namespace SpeeedReaderTests
             Assert.Equal(45, Settings.refresh_duration);
             Assert.Equal(30, Settings.page_size);
             Assert.Equal("changed", Settings.twitter_username);
-            Assert.Contains("page_size=30", SettingsFile());
+            Assert.Contains("page_size=30", Helpers.SettingsFile());
         }
     }
 }
