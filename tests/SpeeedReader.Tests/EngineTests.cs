@@ -102,6 +102,11 @@ namespace SpeeedReaderTests
             Assert.Contains("by Ann", articles.Get("item1").summary);
             Assert.Equal("(author unknown)", articles.Get("item3").author);
             Assert.DoesNotContain("by ", articles.Get("item3").summary);
+
+            Articles empty = new Articles(AtomEngine.ProcessFeedData("<feed xmlns=\"http://www.w3.org/2005/Atom\"/>"));
+            Assert.Equal(String.Empty, empty.GetLatestUnixTimeStamp());
+            empty.Add(articles, true, true);
+            Assert.Equal(3, empty.Count);
         }
 
         [Fact]
@@ -150,6 +155,9 @@ namespace SpeeedReaderTests
             Assert.Null(SpeeedReader.ImportSubscription("Gamma"));
             Assert.True(SpeeedReader.CopyCache(backup));
             Assert.Equal(1, SpeeedReader.ImportSubscription("Gamma").unread_count);
+            Directory.Move(user_cache, backup);
+            Assert.True(SpeeedReader.CopyCache(backup));
+            Assert.Equal(1, SpeeedReader.ImportSubscription("Gamma").unread_count);
 
             Assert.True(SpeeedReader.EmptyCache());
             Assert.False(SpeeedReader.DoesCacheExist());
@@ -179,6 +187,15 @@ namespace SpeeedReaderTests
             Assert.Equal("tweet secret", Settings.twitter_password);
             Assert.Equal(50, Settings.download_size);
             Assert.True(Settings.hide_read_items);
+
+            // A password written under another key, and one written in plain text, read as empty.
+            string zero_key = Convert.ToBase64String(new byte[32]), zero_block = Convert.ToBase64String(new byte[16]);
+            File.WriteAllText(Settings.application_directory + "settings.txt", "Key=" + zero_key + "\nFour=" + zero_block +
+                "\npassword=" + zero_block + "\ntwitter_password=tweet secret\ndownload_size=30\n");
+            Settings.ReadSettings();
+            Assert.Equal("", Settings.password);
+            Assert.Equal("", Settings.twitter_password);
+            Assert.Equal(30, Settings.download_size);
         }
 
         [Fact]

@@ -29,7 +29,8 @@ namespace elvorix.ReaderEngine.Adapters
         {
             try
             {
-                Directory.Delete(dest, true);
+                if (Directory.Exists(dest))
+                    Directory.Delete(dest, true);
                 Directory.Move(source, dest);
                 return true;
             }

@@ -104,7 +104,7 @@ namespace elvorix.ReaderEngine.Objects
             return (count);
         }
 
-        public Articles(string[,] article_data)
+        public Articles(string[,] article_data) : this()
         {
             if (article_data.Length > 0)
             {

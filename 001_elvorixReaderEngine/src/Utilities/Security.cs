@@ -75,10 +75,12 @@ namespace elvorix.ReaderEngine.Utilities
 				mStream = new MemoryStream();
 				cStream = new CryptoStream(mStream, transform, CryptoStreamMode.Write);
 				cStream.Write(toDecrypt, 0, toDecrypt.Length);
+				cStream.Close();
 			}
 			catch(Exception e)
 			{
 				LogManager.LogError("Security.Decrypt", e.Message);
+				return String.Empty;
 			}
 			finally
 			{
