@@ -74,14 +74,28 @@ namespace SpeeedReaderTests
             Settings.password = "";
             Settings.ReadSettings();
             Assert.Equal(Helpers.PASSWORD, Settings.password);
+
+            login = ShowLogin(Helpers.USER, Helpers.PASSWORD);
+            Assert.True(Ui.Field<MenuItem>(login, "menuItem_remember_me").Checked);
+            Ui.Click(login, "menuItem_remember_me");
+            Ui.Click(login, "menuItem_login");
+            Ui.WaitFor(() => login.DialogResult == DialogResult.Yes);
+            Assert.DoesNotContain(Helpers.USER, Helpers.SettingsFile());
+            Settings.ReadSettings();
+            Assert.Equal("", Settings.password);
         }
 
         [Fact]
         public void LoginOfflineOnceACacheExists()
         {
             Settings.username = Helpers.USER;
+            Settings.offline_mode_enabled = true;
             using (LoginForm before = new LoginForm())
-                Assert.False(Ui.Field<MenuItem>(before, "menuItem_login_offline").Enabled);
+            {
+                MenuItem offline = Ui.Field<MenuItem>(before, "menuItem_login_offline");
+                Assert.False(offline.Enabled || offline.Checked);
+            }
+            Settings.offline_mode_enabled = false;
             Assert.True(SpeeedReader.Login(new[] { Helpers.USER, Helpers.PASSWORD }) && SpeeedReader.PopulateLists());
             SpeeedReader.CacheData();
 

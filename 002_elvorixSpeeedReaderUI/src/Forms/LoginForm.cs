@@ -59,7 +59,7 @@ namespace elvorix.SpeeedReaderUI.Forms
                         {
                                 this.menuItem_login_offline.Checked = this.menuItem_login_offline.Enabled = false;
                         }
-                        this.menuItem_login_offline.Checked = Settings.offline_mode_enabled;
+                        this.menuItem_login_offline.Checked = this.menuItem_login_offline.Enabled && Settings.offline_mode_enabled;
 
                         if (username != null && password != null && username.Length > 0 && password.Length > 0)
                         {
@@ -249,13 +249,19 @@ namespace elvorix.SpeeedReaderUI.Forms
                         // try to log in
                         if (IsOfflineModeChecked() == false && SpeeedReader.Login(GetCredentialsCallback()))
                         {
-                                // cache credentials if necessary
+                                // cache credentials if necessary, else forget those cached before
                                 if (IsCheckedCheckBoxCallback() == true)
                                 {
                                         String[] credentials = GetCredentialsCallback();
                                         Settings.username = credentials[0];
                                         Settings.password = credentials[1];
                                         Settings.auto_login = IsCheckedAutoLoginCallback();
+                                        Settings.WriteSettings();
+                                }
+                                else
+                                {
+                                        Settings.username = Settings.password = String.Empty;
+                                        Settings.auto_login = false;
                                         Settings.WriteSettings();
                                 }
 
