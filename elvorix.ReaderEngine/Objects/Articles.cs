@@ -270,7 +270,7 @@ namespace elvorix.ReaderEngine.Objects
 
             source = source.AddMinutes(additional_min);
 
-            return ((source - new DateTime(1970, 1, 1, 0, 0, 0)).TotalSeconds.ToString());
+            return ((source - Settings.unix_datetime).TotalSeconds.ToString());
         }
 
         public Articles GetRange(int count)
