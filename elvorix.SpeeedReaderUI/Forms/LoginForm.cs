@@ -90,8 +90,6 @@ namespace elvorix.SpeeedReaderUI.Forms
 
                 private void menuItem_behavior_Click(object sender, EventArgs e)
                 {
-                        int refreshDuration = Settings.refresh_duration;
-                        bool hideReadItems = Settings.hide_read_items;
                         using (SettingsBehaviorForm settingsDlg = new SettingsBehaviorForm())
                         {
                                 settingsDlg.ShowDialog();
@@ -215,12 +213,12 @@ namespace elvorix.SpeeedReaderUI.Forms
                         }
                 }
 
-                delegate bool _isCheckedCheckBoxCallback();
-                private bool IsCheckedCheckBoxCallback()
+                delegate bool _isCheckedRememberMeCallback();
+                private bool IsCheckedRememberMeCallback()
                 {
                         if (this.InvokeRequired)
                         {
-                                return (bool)this.Invoke(new _isCheckedCheckBoxCallback(IsCheckedCheckBoxCallback));
+                                return (bool)this.Invoke(new _isCheckedRememberMeCallback(IsCheckedRememberMeCallback));
                         }
 
                         return this.menuItem_remember_me.Checked;
@@ -250,7 +248,7 @@ namespace elvorix.SpeeedReaderUI.Forms
                         if (IsOfflineModeChecked() == false && SpeeedReader.Login(GetCredentialsCallback()))
                         {
                                 // cache credentials if necessary, else forget those cached before
-                                if (IsCheckedCheckBoxCallback() == true)
+                                if (IsCheckedRememberMeCallback() == true)
                                 {
                                         String[] credentials = GetCredentialsCallback();
                                         Settings.username = credentials[0];
