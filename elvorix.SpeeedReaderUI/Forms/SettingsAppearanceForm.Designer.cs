@@ -8,7 +8,7 @@ namespace elvorix.SpeeedReaderUI.Forms
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.MainMenu mainMenu1;
         private System.Windows.Forms.MenuItem menuItem_save;
-        private System.Windows.Forms.MenuItem menuItem1_cancel;
+        private System.Windows.Forms.MenuItem menuItem_cancel;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.ComboBox comboBox_page_size;
         private System.Windows.Forms.CheckBox checkBox_show_progress;
@@ -43,7 +43,7 @@ namespace elvorix.SpeeedReaderUI.Forms
         {
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.menuItem_save = new System.Windows.Forms.MenuItem();
-            this.menuItem1_cancel = new System.Windows.Forms.MenuItem();
+            this.menuItem_cancel = new System.Windows.Forms.MenuItem();
             this.label4 = new System.Windows.Forms.Label();
             this.comboBox_page_size = new System.Windows.Forms.ComboBox();
             this.checkBox_show_progress = new System.Windows.Forms.CheckBox();
@@ -59,17 +59,17 @@ namespace elvorix.SpeeedReaderUI.Forms
             // mainMenu1
             // 
             this.mainMenu1.MenuItems.Add(this.menuItem_save);
-            this.mainMenu1.MenuItems.Add(this.menuItem1_cancel);
+            this.mainMenu1.MenuItems.Add(this.menuItem_cancel);
             // 
             // menuItem_save
             // 
             this.menuItem_save.Text = "Save";
-            this.menuItem_save.Click += new System.EventHandler(this.menuItem_save_Click_1);
+            this.menuItem_save.Click += new System.EventHandler(this.menuItem_save_Click);
             // 
-            // menuItem1_cancel
+            // menuItem_cancel
             // 
-            this.menuItem1_cancel.Text = "Cancel";
-            this.menuItem1_cancel.Click += new System.EventHandler(this.menuItem1_cancel_Click);
+            this.menuItem_cancel.Text = "Cancel";
+            this.menuItem_cancel.Click += new System.EventHandler(this.menuItem_cancel_Click);
             // 
             // label4
             // 

@@ -45,7 +45,7 @@ namespace elvorix.SpeeedReaderUI.Forms
 
         
 
-        private void menuItem_save_Click_1(object sender, EventArgs e)
+        private void menuItem_save_Click(object sender, EventArgs e)
         {
             Settings.theme = comboBox_theme.SelectedIndex;
             // Takes the number before the first space, so "25 Items" gives 25.
@@ -61,7 +61,7 @@ namespace elvorix.SpeeedReaderUI.Forms
 
         }
 
-        private void menuItem1_cancel_Click(object sender, EventArgs e)
+        private void menuItem_cancel_Click(object sender, EventArgs e)
         {
             DialogResult = System.Windows.Forms.DialogResult.Cancel;
             Close();

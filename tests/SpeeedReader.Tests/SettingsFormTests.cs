@@ -49,7 +49,7 @@ namespace SpeeedReaderTests
                 Assert.Equal("20 Items", Ui.Field<ComboBox>(form, "comboBox_page_size").Text);
                 Assert.Equal(1, Ui.Field<ComboBox>(form, "comboBox_theme").SelectedIndex);
                 Ui.Field<ComboBox>(form, "comboBox_page_size").Text = "40 Items";
-                Ui.Click(form, "menuItem1_cancel");
+                Ui.Click(form, "menuItem_cancel");
             });
             Assert.Equal(20, Settings.page_size);
 
@@ -153,7 +153,7 @@ namespace SpeeedReaderTests
         {
             SettingsForm hub = new SettingsForm();
             hub.Show();
-            Dialog<SettingsAppearanceForm>(() => Ui.Field<Button>(hub, "button_appearance").PerformClick(), f => Ui.Click(f, "menuItem1_cancel"));
+            Dialog<SettingsAppearanceForm>(() => Ui.Field<Button>(hub, "button_appearance").PerformClick(), f => Ui.Click(f, "menuItem_cancel"));
             Dialog<SettingsBehaviorForm>(() => Ui.Field<Button>(hub, "button_behavior").PerformClick(), f => Ui.Click(f, "menuItem_cancel"));
             Dialog<SettingsSocialForm>(() => Ui.Field<Button>(hub, "button_social").PerformClick(), f => Ui.Click(f, "menuItem_cancel"));
             Ui.Click(hub, "menuItem_close");
