@@ -26,10 +26,7 @@ namespace elvorix.SpeeedReaderUI
                 LogManager.LogCrash("AppDomain.UnhandledException", e.ExceptionObject.ToString());
             };
 
-            LoginForm login_form = new LoginForm();
-            // An automatic login may already have closed the form before it is shown.
-            DialogResult result = login_form.IsDisposed ? login_form.DialogResult : login_form.ShowDialog();
-            if (result != DialogResult.Yes)
+            if (new LoginForm().ShowDialog() != DialogResult.Yes)
                 return;
 
             SpeeedReader.PopulateLists();

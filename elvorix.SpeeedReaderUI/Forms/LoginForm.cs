@@ -69,6 +69,9 @@ namespace elvorix.SpeeedReaderUI.Forms
 
                                 if (Settings.auto_login == true)
                                 {
+                                        // The login runs on a worker thread; a handle made here, on the form's
+                                        // own thread, makes its calls back into the form wait for this thread.
+                                        this.CreateHandle();
                                         this.menuItem_login_Click(this, EventArgs.Empty);
                                 }
                         }
